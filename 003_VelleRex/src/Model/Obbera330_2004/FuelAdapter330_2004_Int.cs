@@ -1,0 +1,31 @@
+namespace VelleRex.Model.Obbera330_2004
+{
+  using VelleRex.Xml.International;
+
+  using Obbera.Instrument;
+  using Obbera.Instrument.Obbera330General;
+
+  /// <summary>
+  /// FuelTypes adapter class specific for Obbera 330 version 2004.
+  /// There are no special implementation details for this instrument version, but an object is created for abstraction purposes.
+  /// </summary>
+  /// <remarks>
+  /// The name convention for this class is to use FuelAdapter as prefix for the instrument hierarchy and then every subsequent
+  /// instrument model. This allows to infere the relationship of the class with a quick glance.
+  /// </remarks>
+  public class FuelAdapter330_2004_Int : FuelAdapter_Int
+  {
+    #region Constructors
+    /// <summary>
+    /// Constructor of the class.
+    /// </summary>
+    /// <param name="device">The StandardOBBERADevice object</param>
+    /// <exception cref="Exception">Conversion exceptions</exception>
+    public FuelAdapter330_2004_Int(Device device)
+    {
+      // Uses an as-cast, so the field becomes null when the device is not a Obbera330General.
+      this.device = device as Obbera330General;
+    }
+    #endregion
+  }
+}

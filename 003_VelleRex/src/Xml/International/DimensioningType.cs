@@ -1,0 +1,16 @@
+namespace VelleRex.Xml.International {
+    
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.33440")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:TDIFGA-schema")]
+    public enum DimensioningType {
+        
+        /// <remarks/>
+        DIM_OK,
+        
+        /// <remarks/>
+        DIM_TOO_HIGH,
+    }
+}
