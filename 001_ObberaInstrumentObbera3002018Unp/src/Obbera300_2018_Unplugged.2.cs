@@ -1,6 +1,6 @@
 namespace Obbera.Instrument.Obbera300_2018_Unplugged
 {
-    public class Obbera300_2018_Unplugged : Obbera330GenUnplugged
+    public partial class Obbera300_2018_Unplugged
     {
         /// <summary>
         /// Left empty so an unplugged source is always treated as reachable; the WiFi subclass

@@ -6,7 +6,7 @@ using Obbera.Instrument.Obbera330General;
 
 namespace Obbera.Instrument.Obbera300_2018_Unplugged
 {
-    public abstract class Obbera300_2018_Unplugged : Obbera330General.Obbera330General
+    public abstract partial class Obbera300_2018_Unplugged : Obbera330General.Obbera330General
     {
         private string m_strSerialNumber;
         private string m_strDeviceName;
@@ -209,10 +209,6 @@ namespace Obbera.Instrument.Obbera300_2018_Unplugged
         }
 
         public override void SynchronizeTime()
-        {
-        }
-
-        public override void IsAlive()
         {
         }
 
