@@ -59,9 +59,8 @@ namespace Obbera.Instrument.Obbera300_2018_Unplugged
                     }
                 }
                 string sign = "-";
-                // AllowDecimalPoint alone rejects a leading minus sign, so negative readings fail
-                // to parse and the channel stays "-", which later marks it ERR_NOT_VALID.
-                if (float.TryParse(rawDataString, System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out float floatRawData))
+                // A leading sign is accepted, so negative readings (draught) parse as well.
+                if (float.TryParse(rawDataString, System.Globalization.NumberStyles.AllowDecimalPoint | System.Globalization.NumberStyles.AllowLeadingSign, System.Globalization.CultureInfo.InvariantCulture, out float floatRawData))
                 {
                     int precision = channel.values[0].value;
                     int exponden = channel.values[0].exponent;
@@ -349,7 +348,7 @@ namespace Obbera.Instrument.Obbera300_2018_Unplugged
                     }
                 }
 
-                if (float.TryParse(rawDataString, System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out float floatRawData))
+                if (float.TryParse(rawDataString, System.Globalization.NumberStyles.AllowDecimalPoint | System.Globalization.NumberStyles.AllowLeadingSign, System.Globalization.CultureInfo.InvariantCulture, out float floatRawData))
                 {
                     int precision = channel.values[0].value;
                     int exponed = channel.values[0].exponent;

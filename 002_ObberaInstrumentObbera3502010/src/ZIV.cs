@@ -500,9 +500,8 @@ namespace Obbera.Instrument.Obbera350_2010
                         strUnit = "UNIT_PERCENT";
                         return "QAAverage";
                     }
-                // Unlike the other averages, this case sets no averaging hint, so strAverage stays
-                // as the caller passed it.
                 case Ident350_2010.NOxAverage:
+                    strAverage = "AVG_30";
                     return "NOxAverage";
                 case Ident350_2010.E_Temp:
                     return "E_Temp";
@@ -632,7 +631,7 @@ namespace Obbera.Instrument.Obbera350_2010
                 case Ident350_2010.Testgas2:
                     {
                         strUnit = "UNIT_NONE";
-                        return "Testgas";
+                        return "Testgas2";
                     }
                 // "UNIT_POINTS" is not produced by GetUnitNameZIV2013, so values that need it must
                 // set it here.

@@ -48,6 +48,7 @@ namespace VelleRex.Model
             m.MeasuredValues = new System.Collections.Generic.Dictionary<ChannelData, Tuple<float, ErrorType>>();
             mNF.MeasuredValues = new System.Collections.Generic.Dictionary<ChannelData, string>();
             protocol.Measurements.Add(m);
+            protocol.MeasurementsNoFloat.Add(mNF);
             // At first we have to know the measurement type
             protocol.MeasurementTypeId = "MEAS_UNKNOWN";
             // Adapt channels
@@ -57,11 +58,11 @@ namespace VelleRex.Model
                 ChannelData protocolChannel = new ChannelData();
                 // The channel id depends on the MeasurementType property, which must be set before
                 // Adapt is called. Adapt itself never assigns it.
-                protocolChannel.Id = GetChannelId(measurementType, mv.NameCYMEMEX);
-                protocolChannel.Name = mv.NameCYMEMEX;
+                protocolChannel.Id = GetChannelId(measurementType, mv.NameZIV);
+                protocolChannel.Name = mv.NameZIV;
                 try
                 {
-                    protocolChannel.Unit = SafeGetValue<UnitType>(mv.UnitCYMEMEX);
+                    protocolChannel.Unit = SafeGetValue<UnitType>(mv.UnitZIV);
                 }
                 catch (Exception)
                 {
@@ -72,12 +73,11 @@ namespace VelleRex.Model
                 }
                 // Channels on the no-float list keep the raw string. All other channels are parsed
                 // into a float.
-                if (ProtocolHelper.IsAllowedNoFloatChannel(mv.NameCYMEMEX))
+                if (ProtocolHelper.IsAllowedNoFloatChannel(mv.NameZIV))
                 {
                     protocol.ChannelsNoFloat.Add(protocolChannel);
                     // Insert measured value into protocol
                     mNF.MeasuredValues.Add(protocolChannel, mv.ValueAsString);
-                    protocol.MeasurementsNoFloat.Add(mNF);
                 }
                 else
                 {

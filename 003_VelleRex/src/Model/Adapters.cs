@@ -4,7 +4,6 @@ using System.Linq;
 using System.Globalization;
 
 using Obbera.Base;
-using Obbera.Unit;
 using VelleRex.Utils;
 using VelleRex.Xml.International;
 
@@ -100,7 +99,7 @@ namespace VelleRex.Model
         }
 
         /// <summary>
-        /// A NaN value becomes ERR_INVALID with the value 0. The caller decides whether the average
+        /// A NaN value becomes ERR_NOT_VALID with the value 0. The caller decides whether the average
         /// flag is emitted.
         /// </summary>
         public static MeasValueType CreateMeasureValue(float value, UnitType unit, bool showAverage)
@@ -110,7 +109,7 @@ namespace VelleRex.Model
                 Unit = unit,
                 Average = AvgType.AVG_NONE,
                 AverageSpecified = showAverage,
-                Error = (float.IsNaN(value) ? ErrorType.ERR_INVALID : ErrorType.ERR_NONE),
+                Error = (float.IsNaN(value) ? ErrorType.ERR_NOT_VALID : ErrorType.ERR_NONE),
                 ErrorSpecified = true
             };
             measuredValue.Value = (measuredValue.Error != ErrorType.ERR_NONE ? 0 : value);
@@ -344,11 +343,11 @@ namespace VelleRex.Model
             itemChoices.Add(ItemsChoiceType.Time);
             // Keep the time part only, as date part is added separately
             items.Add(new CustomFormatTime(new DateTime(protocolData.StartTime.TimeOfDay.Ticks)));
-            itemChoices.Add(ItemsChoiceType.MeasurementType);
 
             var type = AdaptersHelper.GetProtocolType(protocolData.MeasurementTypeId);
             if (protocolData.MeasurementTypeId != string.Empty)
             {
+                itemChoices.Add(ItemsChoiceType.MeasurementType);
                 items.Add(type);
             }
             return type;

@@ -4,7 +4,6 @@ using Obbera.Base;
 using VelleRex.Utils;
 using Microsoft.Win32;
 using System.Globalization;
-using Obbera.Instrument.Obbera300;
 
 namespace VelleRex.Model
 {

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Obbera.Base;
-using Obbera.Instrument;
 using ERRORTYPE = VelleRex.Xml.International.ErrorType;
 
 namespace VelleRex.Model

@@ -108,12 +108,12 @@ namespace VelleRex.Model
                     InstrumentPropertiesType.PROP_INST_NUMBER),
 
                 new NamesTableEntry( DeviceType.Obbera331,
-                    DeviceSubtype.Obbera330_1, NonTranslatableResources.Obbera330_1_LL_DeviceName, 
+                    DeviceSubtype.Obbera330_1_LL, NonTranslatableResources.Obbera330_1_LL_DeviceName, 
                     InstrumentPropertiesType.PROP_CUST_NAME |
                     InstrumentPropertiesType.PROP_INST_NUMBER), 
 
                 new NamesTableEntry( DeviceType.Obbera331,
-                    DeviceSubtype.Obbera330_2, NonTranslatableResources.Obbera330_2_LL_DeviceName, 
+                    DeviceSubtype.Obbera330_2_LL, NonTranslatableResources.Obbera330_2_LL_DeviceName, 
                     InstrumentPropertiesType.PROP_CUST_NAME |
                     InstrumentPropertiesType.PROP_INST_NUMBER),
 

@@ -28,6 +28,8 @@ namespace VelleRex.Model
         EDeltaPProgramm = 0x88,
         MeasProgLeakageRate = 0x8C,
         MeasProgMaintest = 0x78,
-        MeasProgPretest = 0x8E
+        MeasProgPretest = 0x8E,
+        MeasProgBImSchv1 = 0x8F,
+        MeasProgBImSchv1Vent = 0x90
     }
 }

@@ -1,12 +1,9 @@
 using Obbera.Instrument;
 using Obbera.Instrument.Obbera330General;
-using Obbera.Instrument.Obbera300;
 using VelleRex.Xml.International;
 using System;
 using System.Globalization;
 using Obbera.Base;
-using ObberaUI;
-using Obbera.Instrument.Obbera300_Unplugged;
 
 namespace VelleRex.Model
 {

@@ -9,7 +9,7 @@ namespace VelleRex.Utils
         /// </summary>
         public static string FormattedCustomDate(DateTime dateTime)
         {
-            return dateTime.ToString("yyyy-MM-dd");
+            return dateTime.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using log4net;
 using Obbera.Base;
-using ZIVDriverCommon;
 using System.Resources;
 using VelleRex.Utils;
 

@@ -44,7 +44,7 @@ namespace VelleRex.Model.CommonAdapters_Int
                     break;
             }
 
-            mvt.Error = errorString == string.Empty ? 0 : ErrorType.ErrorGeneral;
+            mvt.Error = errorString == string.Empty ? 0 : ErrorType.ERR_NOT_VALID;
             mvt.ErrorSpecified = true;
             mvt.EvaluationValueSpecified = false;
             mvt.Value = errorString  == string.Empty ? zivMeasValue.Value.fValue : toDelete;

@@ -1,6 +1,5 @@
 using System;
 using Obbera.Instrument;
-using Obbera.Instrument.Obbera330_2010;
 using VelleRex.Xml.International;
 
 namespace VelleRex.Model.Obbera330_2010

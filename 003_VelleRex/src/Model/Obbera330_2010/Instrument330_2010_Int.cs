@@ -5,7 +5,6 @@ namespace VelleRex.Model.Obbera330_2010
   using System.Threading;
   using Obbera.Base;
   using Obbera.Instrument;
-  using Obbera.OS.Win32.Devices.Services;
   using VelleRex.Utils;
   using VelleRex.Xml.International;
 
