@@ -1,6 +1,5 @@
 using VelleRex.Utils;
 using static VelleRex.Model.DeviceSubtype;
-using Obbera.Base;
 using VelleRex.Model;
 
 namespace VelleRex.Model

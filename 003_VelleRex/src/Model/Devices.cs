@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using Obbera.Base;
+using Obbera.Instrument;
 using ERRORTYPE = VelleRex.Xml.International.ErrorType;
 
 namespace VelleRex.Model

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Xml.Serialization;
 using VelleRex.Xml.International;
 
 namespace VelleRex.Model
@@ -26,6 +27,13 @@ namespace VelleRex.Model
         private static readonly FieldInfo[] HeaderFields = typeof(ProtocolData).GetFields()
             .Where(f => Enum.IsDefined(typeof(ItemsChoiceType), f.Name) && !SpecificHeaderFields.Contains(f.Name))
             .OrderBy(f => f.MetadataToken).ToArray();
+
+        /// <summary>
+        /// The type that GeneralMeasType declares for each element name.
+        /// </summary>
+        private static readonly Dictionary<string, Type> ElementTypes = typeof(GeneralMeasType).GetProperty("Items")
+            .GetCustomAttributes(typeof(XmlElementAttribute), false).Cast<XmlElementAttribute>()
+            .ToDictionary(a => a.ElementName, a => a.Type);
 
         public GeneralMeasType Adapt(ProtocolData protocolData)
         {
@@ -62,7 +70,9 @@ namespace VelleRex.Model
 
         /// <summary>
         /// Appends the channel values of the protocol's (first) measurement, leaving out ignored
-        /// channels and ids that ItemsChoiceType does not define.
+        /// channels and ids that ItemsChoiceType does not define. An element that GeneralMeasType
+        /// declares as text or number (e.g. the obbera 300's CO, NOX, Draft) gets the bare value, and
+        /// is left out when the value has an error, which only a measured value can carry.
         /// </summary>
         public void AdaptChannelValues(ProtocolData protocolData, List<object> elementValues, List<ItemsChoiceType> elementNames)
         {
@@ -76,8 +86,22 @@ namespace VelleRex.Model
 
                 if (Enum.IsDefined(typeof(ItemsChoiceType), kvp.Key.Id))
                 {
+                    MeasValueType value = mma.Adapt(kvp);
+                    Type type = ElementTypes[((ItemsChoiceType)kvp.Key.Id).ToString()];
+                    if (typeof(string) != type && typeof(float) != type)
+                    {
+                        elementValues.Add(value);
+                    }
+                    else if (ErrorType.ERR_NONE == value.Error)
+                    {
+                        elementValues.Add(typeof(string) == type ? value.Value.ToString(CultureInfo.InvariantCulture) : (object)value.Value);
+                    }
+                    else
+                    {
+                        continue;
+                    }
+
                     elementNames.Add((ItemsChoiceType)kvp.Key.Id);
-                    elementValues.Add(mma.Adapt(kvp));
                 }
                 else
                 {

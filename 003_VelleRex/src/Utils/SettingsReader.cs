@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using log4net;
-using Obbera.Base;
 using System.Resources;
 using VelleRex.Utils;
 
