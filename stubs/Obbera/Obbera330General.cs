@@ -21,7 +21,7 @@ namespace Obbera.Instrument.Obbera330General
     public class ActualMeasurementValue
     {
         /// <summary>Ends a value that was multiplied by a dilution factor.</summary>
-        public const string DilutionMarker = "*";
+        internal const string DilutionMarker = "*";
 
         public string Name { get; set; }
         public string NameZIV { get; set; }
