@@ -4,7 +4,6 @@ using System;
 using System.Diagnostics;
 using System.Globalization;
 using System.Linq;
-using Newtonsoft.Json;
 using Obbera.Base;
 
 namespace Obbera.Instrument.Obbera330General
@@ -29,13 +28,6 @@ namespace Obbera.Instrument.Obbera330General
         public string UnitZIV { get; set; }
         public string ValueAsString { get; set; }
         public string Error { get; set; }
-
-        /// <summary>The ZIV name under its name in the exchange schema.</summary>
-        [JsonIgnore]
-        public string NameCYMEMEX => NameZIV;
-
-        [JsonIgnore]
-        public string UnitCYMEMEX => UnitZIV;
 
         public void RemoveDilutionMarker()
         {

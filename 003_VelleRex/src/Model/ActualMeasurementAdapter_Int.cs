@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Obbera.Base;
 using Obbera.Instrument;
 using Obbera.Instrument.Obbera330General;
 using VelleRex.Utils;

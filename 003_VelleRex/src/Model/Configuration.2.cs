@@ -1,5 +1,6 @@
 using VelleRex.Utils;
 using static VelleRex.Model.DeviceSubtype;
+using Obbera.Base;
 using VelleRex.Model;
 
 namespace VelleRex.Model

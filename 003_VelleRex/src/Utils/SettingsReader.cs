@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using log4net;
+using Obbera.Base;
+using ZIVDriverCommon;
 using System.Resources;
 using VelleRex.Utils;
 
