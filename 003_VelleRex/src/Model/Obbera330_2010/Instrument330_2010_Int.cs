@@ -307,9 +307,9 @@ namespace VelleRex.Model.Obbera330_2010
       {
         if (null == measurementsAdapter)
         {
-          // Measurement and online-value adapters are not virtual. Subclasses reuse the 2010
-          // versions unchanged.
-          measurementsAdapter = new MeasurementsAdapter330_2010_Int(Device);
+          // Measurement and online-value adapters are not virtual. The measurements adapter gets
+          // this model's location adapter.
+          measurementsAdapter = new MeasurementsAdapter330_2010_Int(Device, LocationToCustomerAdapter);
         }
 
         return measurementsAdapter;

@@ -21,12 +21,11 @@ namespace VelleRex.Model.Obbera330_2010
     /// Constructor of the class.
     /// </summary>
     /// <param name="device">The StandardObberaDevice object</param>
+    /// <param name="customerAdapter">The instrument's adapter that turns each protocol's location into a customer.</param>
     /// <exception cref="Exception">Conversion exceptions</exception>
-    public MeasurementsAdapter330_2010_Int(Device device) : base(device)
+    public MeasurementsAdapter330_2010_Int(Device device, ILocationToCustomerAdapter customerAdapter) : base(device)
     {
-      // Uses the 2010 location mapping, where the customer ID comes from the folder and the
-      // fireplace from the location.
-      customerAdapter = new LocationToCustomerAdapter330_2010();
+      this.customerAdapter = customerAdapter;
       fuelAdapterInt = new FuelAdapter330_2010_Int(device);
       boilerAdapter = new BoilerAdapter();
       testerAdapter = new TesterAdapter();
