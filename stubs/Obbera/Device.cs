@@ -158,7 +158,16 @@ namespace Obbera.Instrument
             set { Memory.ClockOffsetSeconds = (value - DateTime.Now).TotalSeconds; Save(); }
         }
 
-        public virtual DateTime LastServiceDate => Memory.LastServiceDate;
+        /// <summary>Throws NOT_FOUND when the instrument's memory holds no service date.</summary>
+        public virtual DateTime LastServiceDate
+        {
+            get
+            {
+                if (Memory.LastServiceDate == DateTime.MinValue)
+                    ThrowError(DeviceError.NOT_FOUND, "LastServiceDate");
+                return Memory.LastServiceDate;
+            }
+        }
 
         public virtual ZivCoSensorCalData ZivCoSensorCalData => new ZivCoSensorCalData { Date = Memory.CoSensorCalibrationDate };
 
@@ -186,27 +195,19 @@ namespace Obbera.Instrument
 
         /// <summary>
         /// Stores the locations: one with the folder and location of a stored one replaces it, a new
-        /// one is added. When the memory is full the rest is refused with MemoryFull.
+        /// one is added. When the memory is full the rest is left out.
         /// </summary>
         public virtual void LoadLocations(LocationDescr[] locations)
         {
-            try
+            foreach (LocationDescr location in locations)
             {
-                foreach (LocationDescr location in locations)
-                {
-                    int index = IndexOf(location);
-                    if (index >= 0)
-                        Memory.Locations[index] = location;
-                    else if (Memory.Locations.Count >= MaxAllowedLocations)
-                        ThrowError(DeviceError.MemoryFull);
-                    else
-                        Memory.Locations.Add(location);
-                }
+                int index = IndexOf(location);
+                if (index >= 0)
+                    Memory.Locations[index] = location;
+                else if (Memory.Locations.Count < MaxAllowedLocations)
+                    Memory.Locations.Add(location);
             }
-            finally
-            {
-                Save();
-            }
+            Save();
         }
 
         public virtual void ChangeLocation(LocationDescr location)

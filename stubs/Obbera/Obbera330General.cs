@@ -105,7 +105,7 @@ namespace Obbera.Instrument.Obbera330General
         /// <summary>
         /// The text of a reading: value × 10^exponent × dilution factor, with precision decimals in
         /// format. A factor above 1 appends DilutionMarker. No number gives "-", a value beyond the
-        /// float range "-++++-" (above) or "+----+" (below): every result without a number ends in "-".
+        /// float range "-++++-" (above) or "+-+-+-" (below): every result without a number ends in "-".
         /// </summary>
         public static string ConvertValueToString(float value, int precision, int exponent, float dilutionFactor, NumberFormatInfo format)
         {
@@ -113,7 +113,7 @@ namespace Obbera.Instrument.Obbera330General
             if (double.IsNaN(result))
                 return "-";
             if (Math.Abs(result) > float.MaxValue)
-                return result > 0 ? "-++++-" : "+----+";
+                return result > 0 ? "-++++-" : "+-+-+-";
             string text = result.ToString("F" + Math.Max(0, precision), format);
             return dilutionFactor > 1 ? text + ActualMeasurementValue.DilutionMarker : text;
         }

@@ -1,5 +1,6 @@
 // Stand-in for Windows.Foundation, Windows.Storage.Streams and the AsTask/await extensions of
-// System.Runtime.WindowsRuntime: async results wrap a Task, buffers wrap a byte array.
+// System.Runtime.WindowsRuntime: an async result is a Task finished before the call returns, a buffer
+// wraps a byte array.
 using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading.Tasks;
@@ -14,7 +15,7 @@ namespace Windows.Foundation
     internal sealed class AsyncOperation<TResult> : IAsyncOperation<TResult>
     {
         internal readonly Task<TResult> Task;
-        internal AsyncOperation(System.Func<TResult> work) { Task = System.Threading.Tasks.Task.Run(work); }
+        internal AsyncOperation(System.Func<TResult> work) { Task = System.Threading.Tasks.Task.FromResult(work()); }
     }
 }
 
