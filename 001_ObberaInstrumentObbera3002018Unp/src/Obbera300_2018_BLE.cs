@@ -68,7 +68,7 @@ namespace Obbera.Instrument.Obbera300_2018_Unplugged
 
         private static BluetoothLEDevice staticDevice = null;
 
-        private static Dictionary<UInt64, BluetoothLEAdvertisementReceivedEventArgs> staticDevicesDiscovered;
+        private static Dictionary<UInt64, BluetoothLEAdvertisementReceivedEventArgs> staticDevicesDiscovered = new Dictionary<ulong, BluetoothLEAdvertisementReceivedEventArgs>();
 
         /// <summary>
         /// Holds the parsed reading returned by GetOnlineJSON; stays null until a read yields more
@@ -101,8 +101,7 @@ namespace Obbera.Instrument.Obbera300_2018_Unplugged
         /// </summary>
         public override void Connect()
         {
-            // Must run before Disconnect, which calls Clear on this dictionary and would fail on
-            // the first call while it is still null.
+            // Each scan fills a new dictionary; Disconnect below clears it too.
             staticDevicesDiscovered = new Dictionary<ulong, BluetoothLEAdvertisementReceivedEventArgs>();
 
             Disconnect();
@@ -137,10 +136,11 @@ namespace Obbera.Instrument.Obbera300_2018_Unplugged
             // Disconnect has just set staticDevice to null, so this branch runs on every Connect.
             if (staticDevice == null)
             {
-                ConnectDevice(staticDevicesDiscovered.First().Key);
-                // ConnectDevice returns at its first await, before staticDevice is set; this pause
-                // gives it time to finish before the characteristics are read.
-                Thread.Sleep(200);
+                // Waits until staticDevice is set, however long the device takes to connect.
+                ConnectDevice(staticDevicesDiscovered.First().Key).Wait();
+
+                // ConnectDevice leaves staticDevice null when the device could not be opened.
+                if (staticDevice == null) ThrowError(DeviceError.NOT_FOUND);
 
                 RetrieveNeededCharacteristics().Wait();
             }
@@ -179,88 +179,93 @@ namespace Obbera.Instrument.Obbera300_2018_Unplugged
 
             if (servicesResult.Status == GattCommunicationStatus.Success)
             {
-                int attempts = 0;
-
-                GattCharacteristicsResult characteristicsResults =
-                    await servicesResult.Services.Single(s => s.Uuid == MEASDATA_SERVICE_UUID).GetCharacteristicsAsync();
-
-                if (characteristicsResults.Status == GattCommunicationStatus.Success)
+                try
                 {
-                    foreach (var c in characteristicsResults.Characteristics)
+                    int attempts = 0;
+
+                    GattCharacteristicsResult characteristicsResults =
+                        await servicesResult.Services.Single(s => s.Uuid == MEASDATA_SERVICE_UUID).GetCharacteristicsAsync();
+
+                    if (characteristicsResults.Status == GattCommunicationStatus.Success)
                     {
-                        if (c.Uuid == MEASDATA_META_CHARACTERISTIC_UUID_COUNT)
+                        foreach (var c in characteristicsResults.Characteristics)
                         {
-                            string data = await GetCharacteristicValue(c);
-
-                            // A count that is not an integer stops the loop with attempts at 0,
-                            // which leads to the "no pieces" exception below.
-                            if (!Int32.TryParse(data, out attempts)) break;
-                        }
-                    }
-                }
-                else
-                {
-                    throw new Exception(EXC_PIECES_WRONG_STATUS + characteristicsResults.Status);
-                }
-
-                if (attempts != 0)
-                {
-                    // The count must fit the channel table, e.g. 26 is rejected because only 25
-                    // channels exist.
-                    if (attempts <= MEASDATA_DATACHANNELS_CHARACTERISTIC_UUIDS.Length)
-                    {
-                        Task<GattReadResult>[] readTasks = new Task<GattReadResult>[attempts];
-
-                        for (int i = 0; i < attempts; i++)
-                        {
-                            foreach (var c in characteristicsResults.Characteristics)
+                            if (c.Uuid == MEASDATA_META_CHARACTERISTIC_UUID_COUNT)
                             {
-                                if (c.Uuid == MEASDATA_DATACHANNELS_CHARACTERISTIC_UUIDS[i])
-                                {
-                                    Console.WriteLine("+ Characteristic " + c.Uuid);
+                                string data = await GetCharacteristicValue(c);
 
-                                    // The reads are started together and awaited as a group; their
-                                    // order in the array keeps the pieces in sequence.
-                                    readTasks[i] = c.ReadValueAsync(BluetoothCacheMode.Cached).AsTask();
-
-                                    break;
-                                }
-                            }
-                        }
-
-                        await Task.WhenAll(readTasks);
-
-                        foreach (var task in readTasks)
-                        {
-                            if (task.Result.Status == GattCommunicationStatus.Success)
-                            {
-                                var reader = DataReader.FromBuffer(task.Result.Value);
-                                string strPiece = reader.ReadString(task.Result.Value.Length);
-
-                                // Pieces are concatenated without separators, so the JSON text may
-                                // be split across pieces at any point.
-                                strJSONResult += strPiece;
-                            }
-                            else
-                            {
-                                throw new Exception(EXC_INCOMPLETE_RESULT);
+                                // A count that is not an integer stops the loop with attempts at 0,
+                                // which leads to the "no pieces" exception below.
+                                if (!Int32.TryParse(data, out attempts)) break;
                             }
                         }
                     }
                     else
                     {
-                        throw new Exception(EXC_PIECES_TOO_MANY + attempts);
+                        throw new Exception(EXC_PIECES_WRONG_STATUS + characteristicsResults.Status);
+                    }
+
+                    if (attempts != 0)
+                    {
+                        // The count must fit the channel table, e.g. 26 is rejected because only 25
+                        // channels exist.
+                        if (attempts <= MEASDATA_DATACHANNELS_CHARACTERISTIC_UUIDS.Length)
+                        {
+                            Task<GattReadResult>[] readTasks = new Task<GattReadResult>[attempts];
+
+                            for (int i = 0; i < attempts; i++)
+                            {
+                                foreach (var c in characteristicsResults.Characteristics)
+                                {
+                                    if (c.Uuid == MEASDATA_DATACHANNELS_CHARACTERISTIC_UUIDS[i])
+                                    {
+                                        Console.WriteLine("+ Characteristic " + c.Uuid);
+
+                                        // The reads are started together and awaited as a group; their
+                                        // order in the array keeps the pieces in sequence.
+                                        readTasks[i] = c.ReadValueAsync(BluetoothCacheMode.Uncached).AsTask();
+
+                                        break;
+                                    }
+                                }
+                            }
+
+                            await Task.WhenAll(readTasks);
+
+                            foreach (var task in readTasks)
+                            {
+                                if (task.Result.Status == GattCommunicationStatus.Success)
+                                {
+                                    var reader = DataReader.FromBuffer(task.Result.Value);
+                                    string strPiece = reader.ReadString(task.Result.Value.Length);
+
+                                    // Pieces are concatenated without separators, so the JSON text may
+                                    // be split across pieces at any point.
+                                    strJSONResult += strPiece;
+                                }
+                                else
+                                {
+                                    throw new Exception(EXC_INCOMPLETE_RESULT);
+                                }
+                            }
+                        }
+                        else
+                        {
+                            throw new Exception(EXC_PIECES_TOO_MANY + attempts);
+                        }
+                    }
+                    else
+                    {
+                        throw new Exception(EXC_PIECES_NONE_RECEIVED);
                     }
                 }
-                else
+                finally
                 {
-                    throw new Exception(EXC_PIECES_NONE_RECEIVED);
-                }
-
-                // The services are disposed only when every step above succeeded.
-                foreach (var s in servicesResult.Services)
-                {
-                    s.Dispose();
+                    // The services are disposed whether or not every step above succeeded.
+                    foreach (var s in servicesResult.Services)
+                    {
+                        s.Dispose();
+                    }
                 }
             }
             else
@@ -289,8 +294,9 @@ namespace Obbera.Instrument.Obbera300_2018_Unplugged
 
             Console.WriteLine("+ Characteristic " + characteristic.Uuid);
 
-            // Unlike the piece reads, this read uses the default cache mode.
-            var readValue = await characteristic.ReadValueAsync();
+            // Like the piece reads, this read asks the device, not the system cache, so a new
+            // reading is never counted with an old count.
+            var readValue = await characteristic.ReadValueAsync(BluetoothCacheMode.Uncached);
 
             if (readValue.Status == GattCommunicationStatus.Success)
             {
@@ -304,10 +310,10 @@ namespace Obbera.Instrument.Obbera300_2018_Unplugged
         }
 
         /// <summary>
-        /// The connect is fire-and-forget: the caller continues after the first await, and any
-        /// exception is discarded, leaving staticDevice as it was.
+        /// Completes once the device is opened. When it cannot be found or opened, staticDevice is
+        /// left null.
         /// </summary>
-        private static async void ConnectDevice(UInt64 address)
+        private static async Task ConnectDevice(UInt64 address)
         {
             try
             {
@@ -319,7 +325,8 @@ namespace Obbera.Instrument.Obbera300_2018_Unplugged
             }
             catch (Exception)
             {
-
+                staticDevice?.Dispose();
+                staticDevice = null;
             }
         }
 

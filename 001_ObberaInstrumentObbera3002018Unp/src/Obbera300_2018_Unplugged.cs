@@ -239,13 +239,17 @@ namespace Obbera.Instrument.Obbera300_2018_Unplugged
 
             dynamic json_value = GetOnlineJSON();
 
-            // Probes for a properties array with a named first entry. If it is missing, the empty
-            // FuelData is returned instead of throwing later in the loop.
+            // Probes for a properties array with a named first entry. If it is missing or empty, the
+            // empty FuelData is returned instead of throwing later in the loop.
             try
             {
                 var test = json_value.properties[0].name;
             }
             catch (Microsoft.CSharp.RuntimeBinder.RuntimeBinderException e)
+            {
+                return item;
+            }
+            catch (ArgumentOutOfRangeException)
             {
                 return item;
             }

@@ -63,12 +63,13 @@ namespace Obbera.Instrument.Obbera300_2018_Unplugged
                     if (oDesc.SerialNumber != null && !dicDevices.Keys.Contains(oDesc.SerialNumber))
                         dicDevices.Add(oDesc.SerialNumber, oDesc);
                 }
-                catch (RuntimeBinderException)
+                catch (Exception ex) when (ex is RuntimeBinderException || ex is JsonException || ex is FormatException)
                 {
                     // Damit sind gemeint
                     //  - 'object' does not contain a definition for 'HttpServerPort'
                     //  - Cannot implicitly convert type 'object' to 'string'
                     //  - 'System.Net.IPAddress' does not contain a definition for 'ToString'
+                    //  - a reply that is not JSON, or whose address or port cannot be parsed
                     // Wenn antwort gar nicht vorhanden ist wird weiter unten eine Exception geworfen.
                 }
                 catch (SocketException ex)
@@ -165,9 +166,8 @@ namespace Obbera.Instrument.Obbera300_2018_Unplugged
             request.ContentLength = byteArray.Length;
             request.ContentType = "application/x-www-form-urlencoded";
             
-            Stream dataStream = request.GetRequestStream();
-            dataStream.Write(byteArray, 0, byteArray.Length);
-            dataStream.Close();
+            using (Stream dataStream = request.GetRequestStream())
+                dataStream.Write(byteArray, 0, byteArray.Length);
 
             WebResponse response12 = request.GetResponse();
             using (var streamReader = new StreamReader(response12.GetResponseStream(), Encoding.UTF8))

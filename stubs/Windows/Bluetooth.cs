@@ -3,6 +3,7 @@
 // The instrument advertises the measurement-data service under the local name in OBBERA_BLE_NAME
 // while the file named by OBBERA_BLE_FILE exists; its GATT service holds the piece count (decimal
 // text) in characteristic 0x3000 and the file's text, in pieces of 256 characters, in 0x3001 on.
+// As on Windows, a cached read gives the value last read from that characteristic.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -188,8 +189,18 @@ namespace Windows.Devices.Bluetooth.GenericAttributeProfile
 
         public IAsyncOperation<GattReadResult> ReadValueAsync() => ReadValueAsync(BluetoothCacheMode.Cached);
 
-        public IAsyncOperation<GattReadResult> ReadValueAsync(BluetoothCacheMode cacheMode) =>
-            new AsyncOperation<GattReadResult>(() => new GattReadResult(GattCommunicationStatus.Success, new Storage.Streams.Buffer(value)));
+        /// <summary>The values last read, by characteristic: the system cache.</summary>
+        private static readonly Dictionary<Guid, byte[]> cache = new Dictionary<Guid, byte[]>();
+
+        /// <summary>An uncached read, or a cached one of a value never read, reads the instrument and fills the cache.</summary>
+        public IAsyncOperation<GattReadResult> ReadValueAsync(BluetoothCacheMode cacheMode) => new AsyncOperation<GattReadResult>(() =>
+        {
+            lock (cache)
+            {
+                if (cacheMode == BluetoothCacheMode.Uncached || !cache.ContainsKey(Uuid)) cache[Uuid] = value;
+                return new GattReadResult(GattCommunicationStatus.Success, new Storage.Streams.Buffer(cache[Uuid]));
+            }
+        });
     }
 
     public sealed class GattReadResult

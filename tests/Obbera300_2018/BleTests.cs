@@ -38,6 +38,22 @@ namespace VelleRex.Tests.Obbera300_2018
             reader.Disconnect();
         }
 
+        [Fact]
+        public void Connect_AfterNewReading_ReadsNewValues()
+        {
+            string reading = File.ReadAllText(JsonFileTests.Example);
+            File.WriteAllText(path, reading);
+            Environment.SetEnvironmentVariable("OBBERA_BLE_FILE", path);
+            new Obbera300_2018_BLE().Connect();
+
+            File.WriteAllText(path, reading.Replace("\"48\"", "\"52\""));
+            var reader = new Obbera300_2018_BLE();
+            reader.Connect();
+
+            Assert.Contains("NOX=52", Values(reader));
+            reader.Disconnect();
+        }
+
         [Theory]
         [InlineData(26 * 256 + 10, "too many values, too many pieces: 27")]
         [InlineData(0, "no pieces received")]
