@@ -20,6 +20,13 @@ namespace Obbera.Instrument.Obbera350_2010
         private const Ident350_2010 VentilationFlueTemp = (Ident350_2010)34;
 
         /// <summary>
+        /// The exchange format has no gallon units: GetZIV2013MeasValue converts a gallon value to
+        /// the cubic metres or fluid ounces that GetUnitNameZIV2013 names for it.
+        /// </summary>
+        private const float CUBIC_METRES_PER_US_GALLON = 0.003785411784f;
+        private const float FLUID_OUNCES_PER_US_GALLON = 128f;
+
+        /// <summary>
         /// Maps an instrument unit code to its exchange-format unit name. Any unit code that is not
         /// listed returns String.Empty, not an exception, so callers must treat an empty result as
         /// "no unit name".
@@ -116,6 +123,7 @@ namespace Obbera.Instrument.Obbera350_2010
                 case Einheit.UNIT_GAS_RPPM: return "UNIT_GAS_RPPM";
                 case Einheit.UNIT_GAS_RMG_PER_M3: return "UNIT_GAS_RMG_PER_M3";
                 case Einheit.UNIT_ENG_GAS_RLBS_PER_MBTU: return "UNIT_ANGLO_GAS_RLBS_PER_MBTU";
+                // Gallon flows are given in cubic metres, a gallon volume in fluid ounces.
                 case Einheit.UNIT_ENG_GAL_PER_MIN: return "UNIT_VOLFLOW_M3_PER_MIN";
                 case Einheit.UNIT_ENG_GAL_PER_DAY: return "UNIT_VOLFLOW_M3_PER_DAY";
                 case Einheit.UNIT_ENG_GAL_PER_YEAR: return "UNIT_VOLFLOW_M3_PER_YEAR";
@@ -1128,12 +1136,23 @@ namespace Obbera.Instrument.Obbera350_2010
 
         /// <summary>
         /// Builds the exchange-format value from an instrument reading. Value and byExp are copied
-        /// over unchanged, and only the unit code is translated. An unknown unit code leaves Unit
-        /// as String.Empty.
+        /// over, and the unit code is translated; only a gallon value is converted to the unit
+        /// named for it. An unknown unit code leaves Unit as String.Empty.
         /// </summary>
         public static ZivMeasValue GetZIV2013MeasValue(TMEASVALUE tMeasValue)
         {
             ZivMeasValue zivMeasValue = new ZivMeasValue() { Value = tMeasValue.Value, byExp = tMeasValue.byExp, Unit = ZIV.GetUnitNameZIV2013(tMeasValue.wUnit) };
+            switch ((Einheit)tMeasValue.wUnit)
+            {
+                case Einheit.UNIT_ENG_GAL_PER_MIN:
+                case Einheit.UNIT_ENG_GAL_PER_DAY:
+                case Einheit.UNIT_ENG_GAL_PER_YEAR:
+                    zivMeasValue.Value.fValue *= CUBIC_METRES_PER_US_GALLON;
+                    break;
+                case Einheit.UNIT_ENG_GAL_US_IMPERIAL:
+                    zivMeasValue.Value.fValue *= FLUID_OUNCES_PER_US_GALLON;
+                    break;
+            }
             return zivMeasValue;
         }
         #endregion

@@ -1,4 +1,5 @@
 using InstrumentObbera330General;
+using Obbera.Instrument;
 using Obbera.Instrument.Obbera350_2010;
 using Xunit;
 
@@ -14,6 +15,20 @@ namespace VelleRex.Tests.Obbera350_2010
         public void GetUnitNameZIV2013_MapsUnitCodes(Einheit unit, string expected)
         {
             Assert.Equal(expected, ZIV.GetUnitNameZIV2013((ushort)unit));
+        }
+
+        [Theory]
+        [InlineData(Einheit.UNIT_ENG_GAL_PER_MIN, 1000f, "UNIT_VOLFLOW_M3_PER_MIN", 3.785412f)]
+        [InlineData(Einheit.UNIT_ENG_GAL_US_IMPERIAL, 2f, "UNIT_ANGLO_VOLUME_US_FLOZ", 256f)]
+        [InlineData(Einheit.UNIT_M3_PER_H, 2f, "UNIT_VOLFLOW_M3_PER_HOUR", 2f)]
+        public void GetZIV2013MeasValue_GivesGallonsInTheNamedUnit(Einheit unit, float value, string unitZiv, float valueZiv)
+        {
+            var reading = new TMEASVALUE { Value = new TVALUE { fValue = value }, wUnit = (ushort)unit };
+
+            ZivMeasValue ziv = ZIV.GetZIV2013MeasValue(reading);
+
+            Assert.Equal(unitZiv, ziv.Unit);
+            Assert.Equal(valueZiv, ziv.Value.fValue, 4);
         }
 
         [Theory]
