@@ -87,6 +87,25 @@ namespace VelleRex.Tests.Model
         }
 
         [Fact]
+        public void CustomFormatTime_IgnoresCulture()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                var dotSeparated = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+                dotSeparated.DateTimeFormat.TimeSeparator = ".";
+                Thread.CurrentThread.CurrentCulture = dotSeparated;
+
+                Assert.Equal("07:05:09", new CustomFormatTime(new DateTime(2024, 3, 5, 7, 5, 9)).Time);
+                Assert.Equal(new TimeSpan(7, 5, 9), ((DateTime)new CustomFormatTime { Time = "07:05:09" }).TimeOfDay);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void FormattedCustomDate_IgnoresCulture()
         {
             CultureInfo culture = Thread.CurrentThread.CurrentCulture;

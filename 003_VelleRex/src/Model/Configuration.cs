@@ -62,23 +62,23 @@ namespace VelleRex.Model
 
         protected void Validate()
         {
-            if (DeviceFamily.OBBERA300 == this.DeviceFamily
-                && (ConnectionType.RS232 != this.ConnectionType))
+            if (DeviceFamily.OBBERA300 == this.deviceFamily
+                && (ConnectionType.RS232 != this.connectionType))
             {
                 InvalidConfiguration ex = new InvalidConfiguration(Localize.GetText(App.GetResourceManager(), "Configuration.Incompatible"));
                 App.Logger.Error(ex.Message, ex);
                 throw ex;
             }
 
-            if (DeviceFamily.OBBERA300 != this.DeviceFamily && ConnectionType.RS232 == this.ConnectionType)
+            if (DeviceFamily.OBBERA300 != this.deviceFamily && ConnectionType.RS232 == this.connectionType)
             {
                 InvalidConfiguration ex = new InvalidConfiguration(Localize.GetText(App.GetResourceManager(), "Configuration.Incompatible"));
                 App.Logger.Error(ex.Message, ex);
                 throw ex;
             }
 
-            if ((DeviceFamily.OBBERA300_2018 != this.DeviceFamily)
-                && (ConnectionType.USB != this.ConnectionType))
+            if ((DeviceFamily.OBBERA300_2018 != this.deviceFamily)
+                && (ConnectionType.USB != this.connectionType))
             {
                 if (this.port < 0 || this.port > 65535)
                 {
@@ -167,7 +167,6 @@ namespace VelleRex.Model
                 {
                     this.unpluggedPrefix = (string)settings.GetValue(NonTranslatableResources.ConfigurationUnpluggedPrefix);
                 }
-                isInitialized = true;
             }
             catch (SettingNotFoundException snfex)
             {
@@ -186,6 +185,8 @@ namespace VelleRex.Model
             }
 
             this.Validate();
+            // Set only once the settings are valid, so an invalid configuration fails every read.
+            isInitialized = true;
         }
 
         override public String ToString()

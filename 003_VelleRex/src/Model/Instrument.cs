@@ -574,13 +574,12 @@ namespace VelleRex.Model
                     }
                     catch(Exception e)
                     {
-                      // Only log; it worked before.
+                      // Only log; it worked before, so every location counts as stored.
                       App.Logger.Warn(e);
+                      freePlaceForLocations = newLocations.Length;
                     }
 
 
-                    // If the second read fails, the count stays 0, so any non-empty send is
-                    // reported as lacking memory.
                     if(freePlaceForLocations < newLocations.Length)
                     {
                         errorMessages.Add(String.Format(CultureInfo.CurrentCulture,

@@ -58,6 +58,9 @@ namespace VelleRex.Model
                                     break;
                             }
 
+                            // Any other device type is rejected.
+                            if (instrument == null) break;
+
                             instrument.Connect();
                             App.Logger.Info(
                                 string.Format(CultureInfo.CurrentCulture, Localize.GetText(App.GetResourceManager(), "Logger.Connected")

@@ -16,7 +16,7 @@ namespace VelleRex.Model.Obbera330_2010
             string customerId = customer.CustomerId;
             string fireplaceId = fireplace.FireplaceNumber;
 
-            locDescr.strFolder = CutToLength(customerId, 20).ToUpperInvariant();
+            locDescr.strFolder = CutToLength(customerId, 20);
             locDescr.strLocation = CutToLength(fireplaceId, 20);
         }
 

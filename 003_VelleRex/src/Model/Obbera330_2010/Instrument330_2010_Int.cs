@@ -126,49 +126,50 @@ namespace VelleRex.Model.Obbera330_2010
         throw exc;
       }
 
-      // The cache field is assigned before every field is filled. If a later step throws, the next
-      // call returns this partly filled object.
-      information = new InstrumentType();
-      information.Manufacturer = NonTranslatableResources.InstrumentManufacturer;
-      information.Type = Name;
-      information.SerialNumber = Device.SerialNumber;
+      // The object is cached only once every field is filled, so a step that throws leaves
+      // nothing cached and the next call reads the instrument again.
+      InstrumentType info = new InstrumentType();
+      info.Manufacturer = NonTranslatableResources.InstrumentManufacturer;
+      info.Type = Name;
+      info.SerialNumber = Device.SerialNumber;
       // Properties is virtual. On BLE subclasses it returns the default value, yet
       // PropertiesSpecified is still set.
-      information.Properties = Properties;
-      information.PropertiesSpecified = true;
+      info.Properties = Properties;
+      info.PropertiesSpecified = true;
       // The XML schema carries these limits as invariant-culture strings, so a number such as 20
       // never gets a culture-specific form.
-      information.MaxNumTesters = 0.ToString(CultureInfo.InvariantCulture); // Note that there is no support for Testers in Int version
-      information.CustomerIdLength = 20.ToString(CultureInfo.InvariantCulture);
-      information.FireplaceIdLength = 0.ToString(CultureInfo.InvariantCulture); // Note that there is no support for Fireplace in Int version
-      information.Certifications = NonTranslatableResources.Obbera330Certifications;
+      info.MaxNumTesters = 0.ToString(CultureInfo.InvariantCulture); // Note that there is no support for Testers in Int version
+      info.CustomerIdLength = 20.ToString(CultureInfo.InvariantCulture);
+      info.FireplaceIdLength = 0.ToString(CultureInfo.InvariantCulture); // Note that there is no support for Fireplace in Int version
+      info.Certifications = NonTranslatableResources.Obbera330Certifications;
 
       // The time is valid when the instrument clock and the PC clock differ by less than
       // AllowedTimeDeviance in either direction. Duration() makes the difference absolute.
-      information.TimeValid = (DateTime.Now.Subtract(Device.DateTime).Duration() < AllowedTimeDeviance);
+      info.TimeValid = (DateTime.Now.Subtract(Device.DateTime).Duration() < AllowedTimeDeviance);
 
-      information.FWVersion = Device.FirmwareVersion;
+      info.FWVersion = Device.FirmwareVersion;
 
       // Some instruments cannot report a service date. A failure here leaves the field empty and
       // does not abort the information request.
       try
       {
-        information.LastServiceDate = FormatHelper.FormattedCustomDate(Device.LastServiceDate);
+        info.LastServiceDate = FormatHelper.FormattedCustomDate(Device.LastServiceDate);
       }
       catch(Exception)
       {
-        information.LastServiceDate = null;
+        info.LastServiceDate = null;
       }
 
-      information.TimeValidSpecified = true;
+      info.TimeValidSpecified = true;
 
       // The sensor date is optional and comes back null when it is unavailable.
       string sensorInfo = RetrieveSensorInfo();
       if (string.Empty != sensorInfo)
       {
-        information.LastCOSensorCalibrationDate = sensorInfo;
+        info.LastCOSensorCalibrationDate = sensorInfo;
       }
 
+      information = info;
       return information;
     }
 

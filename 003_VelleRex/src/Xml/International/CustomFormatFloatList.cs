@@ -40,7 +40,7 @@ namespace VelleRex.Xml.International
             set
             {
                 values = new List<float>();
-                var strValues = value.Split(new[]{' '});
+                var strValues = value.Split(new[]{' '}, StringSplitOptions.RemoveEmptyEntries);
 
                 foreach (var str in strValues)
                 {
@@ -51,7 +51,7 @@ namespace VelleRex.Xml.International
 
 
         [XmlIgnore()]
-        List<float> values { get; set; }
+        List<float> values { get; set; } = new List<float>();
 
         public static explicit operator List<float> (CustomFormatFloatList values)
         {

@@ -2,6 +2,7 @@ using System;
 using System.CodeDom.Compiler;
 using System.ComponentModel;
 using System.Diagnostics;
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace VelleRex.Xml.International
@@ -26,8 +27,8 @@ namespace VelleRex.Xml.International
         [XmlText]
         public string Time
         {
-            get { return time.ToString("HH:mm:ss"); }
-            set { time = DateTime.Parse(value); }
+            get { return time.ToString("HH:mm:ss", CultureInfo.InvariantCulture); }
+            set { time = DateTime.Parse(value, CultureInfo.InvariantCulture); }
         }
 
         [XmlIgnore()]
