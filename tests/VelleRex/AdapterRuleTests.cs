@@ -87,32 +87,17 @@ namespace VelleRex.Tests.Model
         }
 
         [Fact]
-        public void CustomFormatTime_IgnoresCulture()
+        public void FormattedCustomDateAndTime_IgnoreCulture()
         {
             CultureInfo culture = Thread.CurrentThread.CurrentCulture;
             try
             {
-                var dotSeparated = (CultureInfo)CultureInfo.InvariantCulture.Clone();
-                dotSeparated.DateTimeFormat.TimeSeparator = ".";
-                Thread.CurrentThread.CurrentCulture = dotSeparated;
-
+                var thai = new CultureInfo("th-TH");
+                thai.DateTimeFormat.TimeSeparator = ".";
+                Thread.CurrentThread.CurrentCulture = thai;
+                Assert.Equal("2024-03-05", FormatHelper.FormattedCustomDate(new DateTime(2024, 3, 5)));
                 Assert.Equal("07:05:09", new CustomFormatTime(new DateTime(2024, 3, 5, 7, 5, 9)).Time);
                 Assert.Equal(new TimeSpan(7, 5, 9), ((DateTime)new CustomFormatTime { Time = "07:05:09" }).TimeOfDay);
-            }
-            finally
-            {
-                Thread.CurrentThread.CurrentCulture = culture;
-            }
-        }
-
-        [Fact]
-        public void FormattedCustomDate_IgnoresCulture()
-        {
-            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-            try
-            {
-                Thread.CurrentThread.CurrentCulture = new CultureInfo("th-TH");
-                Assert.Equal("2024-03-05", FormatHelper.FormattedCustomDate(new DateTime(2024, 3, 5)));
             }
             finally
             {
