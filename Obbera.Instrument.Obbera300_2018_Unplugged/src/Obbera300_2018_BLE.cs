@@ -181,7 +181,7 @@ namespace Obbera.Instrument.Obbera300_2018_Unplugged
             {
                 try
                 {
-                    int attempts = 0;
+                    int pieceCount = 0;
 
                     GattCharacteristicsResult characteristicsResults =
                         await servicesResult.Services.Single(s => s.Uuid == MEASDATA_SERVICE_UUID).GetCharacteristicsAsync();
@@ -194,9 +194,9 @@ namespace Obbera.Instrument.Obbera300_2018_Unplugged
                             {
                                 string data = await GetCharacteristicValue(c);
 
-                                // A count that is not an integer stops the loop with attempts at 0,
+                                // A count that is not an integer stops the loop with pieceCount at 0,
                                 // which leads to the "no pieces" exception below.
-                                if (!Int32.TryParse(data, out attempts)) break;
+                                if (!Int32.TryParse(data, out pieceCount)) break;
                             }
                         }
                     }
@@ -205,15 +205,15 @@ namespace Obbera.Instrument.Obbera300_2018_Unplugged
                         throw new Exception(EXC_PIECES_WRONG_STATUS + characteristicsResults.Status);
                     }
 
-                    if (attempts != 0)
+                    if (pieceCount != 0)
                     {
                         // The count must fit the channel table, e.g. 26 is rejected because only 25
                         // channels exist.
-                        if (attempts <= MEASDATA_DATACHANNELS_CHARACTERISTIC_UUIDS.Length)
+                        if (pieceCount <= MEASDATA_DATACHANNELS_CHARACTERISTIC_UUIDS.Length)
                         {
-                            Task<GattReadResult>[] readTasks = new Task<GattReadResult>[attempts];
+                            Task<GattReadResult>[] readTasks = new Task<GattReadResult>[pieceCount];
 
-                            for (int i = 0; i < attempts; i++)
+                            for (int i = 0; i < pieceCount; i++)
                             {
                                 foreach (var c in characteristicsResults.Characteristics)
                                 {
@@ -251,7 +251,7 @@ namespace Obbera.Instrument.Obbera300_2018_Unplugged
                         }
                         else
                         {
-                            throw new Exception(EXC_PIECES_TOO_MANY + attempts);
+                            throw new Exception(EXC_PIECES_TOO_MANY + pieceCount);
                         }
                     }
                     else

@@ -58,28 +58,28 @@ namespace Obbera.Instrument.Obbera300_2018_Unplugged
                         dilutionfactor = Math.Max(flDillution, dilutionfactor);
                     }
                 }
-                string sign = "-";
+                string valueString = "-";
                 // A leading sign is accepted, so negative readings (draught) parse as well.
                 if (float.TryParse(rawDataString, System.Globalization.NumberStyles.AllowDecimalPoint | System.Globalization.NumberStyles.AllowLeadingSign, System.Globalization.CultureInfo.InvariantCulture, out float floatRawData))
                 {
                     int precision = channel.values[0].value;
-                    int exponden = channel.values[0].exponent;
+                    int exponent = channel.values[0].exponent;
 
                     // The exponent is passed negated, so a device exponent of 2 reaches the
                     // converter as -2.
-                    sign = ConvertValueToString(floatRawData, precision, -exponden, flDillution, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
+                    valueString = ConvertValueToString(floatRawData, precision, -exponent, flDillution, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
                 }
 
                 // A result ending in "-" means no usable number, either because parsing failed or
                 // because ConvertValueToString produced a dash.
-                if (sign.EndsWith("-"))
+                if (valueString.EndsWith("-"))
                 {
                     item.ValueAsString = "0";
                     item.Error = "ERR_NOT_VALID";
                 }
                 else
                 {
-                    item.ValueAsString = sign;
+                    item.ValueAsString = valueString;
                     item.Error = "ERR_NONE";
                     item.RemoveDilutionMarker();
                 }
@@ -97,26 +97,26 @@ namespace Obbera.Instrument.Obbera300_2018_Unplugged
                 // Both identifiers are accepted as the same oil-deposit flag.
                 if (info.id == "Oil depos." || info.id == "OilDeriv")
                 {
-                    ActualMeasurementValue alo = new ActualMeasurementValue();
+                    ActualMeasurementValue oilDeposit = new ActualMeasurementValue();
 
-                    alo.Name = ((string)info.name);
-                    alo.NameZIV = "OilDeriv";
-                    alo.Unit = "";
-                    alo.UnitZIV = "UNIT_NONE";
-                    alo.Error = "ERR_NONE";
+                    oilDeposit.Name = ((string)info.name);
+                    oilDeposit.NameZIV = "OilDeriv";
+                    oilDeposit.Unit = "";
+                    oilDeposit.UnitZIV = "UNIT_NONE";
+                    oilDeposit.Error = "ERR_NONE";
 
                     // The mapping is inverted: "Yes" is reported as 0 and "No" as 1. Any other
                     // text adds no value at all.
                     switch ((string)info.value)
                     {
                         case "Yes":
-                            alo.ValueAsString = "0";
-                            values.Add(alo);
+                            oilDeposit.ValueAsString = "0";
+                            values.Add(oilDeposit);
                             break;
 
                         case "No":
-                            alo.ValueAsString = "1";
-                            values.Add(alo);
+                            oilDeposit.ValueAsString = "1";
+                            values.Add(oilDeposit);
                             break;
                     }
                 }
@@ -245,7 +245,7 @@ namespace Obbera.Instrument.Obbera300_2018_Unplugged
             {
                 var test = json_value.properties[0].name;
             }
-            catch (Microsoft.CSharp.RuntimeBinder.RuntimeBinderException e)
+            catch (Microsoft.CSharp.RuntimeBinder.RuntimeBinderException)
             {
                 return item;
             }
@@ -262,16 +262,16 @@ namespace Obbera.Instrument.Obbera300_2018_Unplugged
                     item.Name = ((string)info.description);
                     item.FuelID = ((int)info.id);
 
-                    foreach (var info2 in info.values)
+                    foreach (var fuelValue in info.values)
                     {
-                        switch ((string)info2.id)
+                        switch ((string)fuelValue.id)
                         {
                             case "O2Ref":
-                                item.fO2Bezug = (float)info2.value;
+                                item.fO2Bezug = (float)fuelValue.value;
                                 break;
 
                             case "CO2Max":
-                                item.fCO2max = (float)info2.value;
+                                item.fCO2max = (float)fuelValue.value;
                                 break;
                         }
                     }
@@ -337,7 +337,7 @@ namespace Obbera.Instrument.Obbera300_2018_Unplugged
 
             foreach (var channel in json_value.channels)
             {
-                string rawdata = "-";
+                string valueString = "-";
 
                 string rawDataString = channel.values[0].description;
                 rawDataString = rawDataString.Replace(',', '.');
@@ -355,11 +355,11 @@ namespace Obbera.Instrument.Obbera300_2018_Unplugged
                 if (float.TryParse(rawDataString, System.Globalization.NumberStyles.AllowDecimalPoint | System.Globalization.NumberStyles.AllowLeadingSign, System.Globalization.CultureInfo.InvariantCulture, out float floatRawData))
                 {
                     int precision = channel.values[0].value;
-                    int exponed = channel.values[0].exponent;
+                    int exponent = channel.values[0].exponent;
 
-                    rawdata = ConvertValueToString(floatRawData, precision, -exponed, dilutfactor, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
+                    valueString = ConvertValueToString(floatRawData, precision, -exponent, dilutfactor, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
                 }
-                values.Add(rawdata);
+                values.Add(valueString);
             }
 
             return values.ToArray();

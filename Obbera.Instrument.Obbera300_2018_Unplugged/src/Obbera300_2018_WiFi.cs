@@ -15,8 +15,6 @@ namespace Obbera.Instrument.Obbera300_2018_Unplugged
     {
         private const int FIXED_BROADCAST_PORT = 53955;
 
-        private int alleLeerenMethodenAnschauen;
-
         private IPAddress m_ip;
         private int m_iPort;
         private string m_strSerialNumber;
@@ -44,18 +42,18 @@ namespace Obbera.Instrument.Obbera300_2018_Unplugged
                 {
                     // Blocks until reception (or timeout)
                     IPEndPoint remoteEP = new IPEndPoint(IPAddress.Any, 0);
-                    var told = udpServer.Receive(ref remoteEP);
-                    var responseData = Encoding.ASCII.GetString(told);
+                    var receivedBytes = udpServer.Receive(ref remoteEP);
+                    var responseData = Encoding.ASCII.GetString(receivedBytes);
                     OnLogMessage(Obbera.Base.Log.LogType.Description, 2320, String.Format("Received {0} from {1}, sending response", responseData, remoteEP.Address.ToString()));
                     Console.WriteLine(String.Format("Received {0} from {1}, sending response", responseData, remoteEP.Address.ToString()));
-                    dynamic obj = JsonConvert.DeserializeObject(responseData.ToString());
+                    dynamic reply = JsonConvert.DeserializeObject(responseData);
 
                     var oDesc = new DeviceDescription()
                     {
-                        Port = obj.HttpServerPort,
-                        SerialNumber = obj.SerialNumber,
-                        Name = obj.DeviceName,
-                        IP = IPAddress.Parse(obj.HttpServerIPv4.ToString())
+                        Port = reply.HttpServerPort,
+                        SerialNumber = reply.SerialNumber,
+                        Name = reply.DeviceName,
+                        IP = IPAddress.Parse(reply.HttpServerIPv4.ToString())
                     };
 
                     // Keyed by serial number, so an instrument broadcasting more than once is
@@ -156,12 +154,10 @@ namespace Obbera.Instrument.Obbera300_2018_Unplugged
 
         public string PostSingleStart(string zivSingleStart)
         {
-            string result = "";
             WebRequest request = WebRequest.Create("http://" + m_ip + ":" + m_iPort + "/o");
 
             request.Method = "POST";
 
-            // method 1: string / byte[]
             byte[] byteArray = Encoding.UTF8.GetBytes(zivSingleStart);
             request.ContentLength = byteArray.Length;
             request.ContentType = "application/x-www-form-urlencoded";
@@ -169,11 +165,9 @@ namespace Obbera.Instrument.Obbera300_2018_Unplugged
             using (Stream dataStream = request.GetRequestStream())
                 dataStream.Write(byteArray, 0, byteArray.Length);
 
-            WebResponse response12 = request.GetResponse();
-            using (var streamReader = new StreamReader(response12.GetResponseStream(), Encoding.UTF8))
-                result = streamReader.ReadToEnd();
-
-            return result;
+            WebResponse response = request.GetResponse();
+            using (var streamReader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+                return streamReader.ReadToEnd();
         }
 
         public string GetSingleOnline()

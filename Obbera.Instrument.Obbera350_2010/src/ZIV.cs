@@ -1128,9 +1128,9 @@ namespace Obbera.Instrument.Obbera350_2010
         /// never fails. With the "g" format a defined value gives its member name, and an undefined
         /// value gives its decimal digits instead of an error.
         /// </summary>
-        public static string GetMeasurmentTypeZIV2013(UInt32 uIdent2010)
+        public static string GetMeasurmentTypeZIV2013(UInt32 uMeasType)
         {
-            E_MEAS_TYPE measType= (E_MEAS_TYPE)uIdent2010;
+            E_MEAS_TYPE measType= (E_MEAS_TYPE)uMeasType;
             return measType.ToString("g");
         }
 
