@@ -125,9 +125,9 @@ namespace VelleRex.Model
 
             IDictionary<string, List<object>> allowedValues = new Dictionary<string, List<object>>();
             allowedValues[NonTranslatableResources.ConfigurationDeviceFamily] = new List<object>();
-            allowedValues[NonTranslatableResources.ConfigurationDeviceFamily].Add(320);
-            allowedValues[NonTranslatableResources.ConfigurationDeviceFamily].Add(330);
-            allowedValues[NonTranslatableResources.ConfigurationDeviceFamily].Add(3002018);
+            allowedValues[NonTranslatableResources.ConfigurationDeviceFamily].Add((int)DeviceFamily.OBBERA320);
+            allowedValues[NonTranslatableResources.ConfigurationDeviceFamily].Add((int)DeviceFamily.OBBERA330);
+            allowedValues[NonTranslatableResources.ConfigurationDeviceFamily].Add((int)DeviceFamily.OBBERA300_2018);
             allowedValues[NonTranslatableResources.ConfigurationConnectionType] = new List<object>();
             allowedValues[NonTranslatableResources.ConfigurationConnectionType].Add(NonTranslatableResources.ConnectionTypeSerial);
             allowedValues[NonTranslatableResources.ConfigurationConnectionType].Add(NonTranslatableResources.ConnectionTypeUSB);

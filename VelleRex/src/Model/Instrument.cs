@@ -738,7 +738,7 @@ namespace VelleRex.Model
                 // Reading maps onto the progress range 30..80. Example: with 10 protocols each
                 // step adds 5, so protocol 4 reports 50. With no protocols the step is 0 and the
                 // loop is skipped.
-                float wantedProgress = 
+                float progressStep = 
                     protocols.Count > 0 ? (float)(80 - 30) / (float)protocols.Count : 0f;
             
                 foreach(Protocol currentProtocol in protocols)
@@ -763,7 +763,7 @@ namespace VelleRex.Model
                     }
                     
                     App.UpdateProgress(
-                        (int)(30 + wantedProgress * counter), 
+                        (int)(30 + progressStep * counter), 
                         Localize.GetText(App.GetResourceManager(), "Progress.ReadingMeasurements") + " (" +
                             counter + "/" + protocols.Count + ")");
 
@@ -823,10 +823,7 @@ namespace VelleRex.Model
                 "Logger.R.MergeCustomers"));
             // Merging joins customers with the same CustomerId, and within them fireplaces with
             // the same Address.Name.
-            List<CustomerType>  mergedCustomers = MergeCustomers(customers);
-
-
-            return mergedCustomers;
+            return MergeCustomers(customers);
         }//ReadMeasurements
         
         

@@ -152,12 +152,12 @@ namespace VelleRex.Model
             }
 
             // settings is formatted through its ToString().
-            var x = new NoConnectionException(
+            var noConnection = new NoConnectionException(
                     string.Format(CultureInfo.CurrentCulture, Localize.GetText(App.GetResourceManager(), "InstrumentFactory.ConnectionImpossible"), settings)
                     , ex);
 
             App.Logger.Info(string.Format(CultureInfo.CurrentCulture, Localize.GetText(App.GetResourceManager(), "Logger.NoDevice"), new object[] { }));
-            throw x;
+            throw noConnection;
         }
 
         protected Obbera330General GetObbera330Device(ConnectionType connectionType, int port)
