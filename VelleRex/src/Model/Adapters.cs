@@ -32,7 +32,7 @@ namespace VelleRex.Model
             // A null or empty name yields no tester element. The tester number is always "0".
             if(!string.IsNullOrEmpty(data.TesterName))
             {
-                TesterType tester = new TesterType 
+                return new TesterType 
                 { 
                     TesterNumber = "0",
                     Address = new AddressType 
@@ -40,7 +40,6 @@ namespace VelleRex.Model
                         Name = data.TesterName 
                     }
                 };
-                return tester;
             }
             return null;
         }
@@ -119,28 +118,28 @@ namespace VelleRex.Model
 
     public abstract class LocationToCustomerAdapter : ILocationToCustomerAdapter, IAdapter<Obbera.Instrument.LocationDescr, CustomerType>
     {
-        public virtual CustomerType Adapt(Obbera.Instrument.LocationDescr customer)
+        public virtual CustomerType Adapt(Obbera.Instrument.LocationDescr location)
         {
             //NOTE: the data is defined as follow in lib330:
             //1. If any field is not filled in the manager it's null
             //2. The data is stored in the same order they're defined in the manager
             CustomerType customerCYMEMEX = new CustomerType();
             // inject any additional data from HMI
-            customerCYMEMEX.CustomerId = GetCustomerId(customer);
+            customerCYMEMEX.CustomerId = GetCustomerId(location);
             // Ensure CustomerId supports only a subset of characters
             CheckAllowedCharacters(customerCYMEMEX.CustomerId);
             customerCYMEMEX.Address = new AddressType();
-            customerCYMEMEX.Address.Name = customer.strName;
-            customerCYMEMEX.Address.Street = customer.strRoad;
-            customerCYMEMEX.Address.Postcode = customer.strZIP;
-            customerCYMEMEX.Address.City = customer.strCity;
+            customerCYMEMEX.Address.Name = location.strName;
+            customerCYMEMEX.Address.Street = location.strRoad;
+            customerCYMEMEX.Address.Postcode = location.strZIP;
+            customerCYMEMEX.Address.City = location.strCity;
 
             // Exactly one fireplace is always created, even when no name is available.
             customerCYMEMEX.Fireplace = new FireplaceType[1];     // cymemex requires the fireplace info, so it must have one
             customerCYMEMEX.Fireplace[0] = new FireplaceType();
             customerCYMEMEX.Fireplace[0].Address = new AddressType();
             // Inject firePlace data from HMI if set
-            var name = GetFireplaceName(customer);
+            var name = GetFireplaceName(location);
             if (name != null)
             {
                 customerCYMEMEX.Fireplace[0].Address.Name = name;
@@ -163,33 +162,33 @@ namespace VelleRex.Model
             // character stops the check. For example, '#' (35) or 'ä' (228) are rejected.
             for (int i = 0; i < customerId.Length; i++)
             {
-                char currentCharac = customerId[i];
-                var asciiCharac = Convert.ToInt32(currentCharac);
+                char character = customerId[i];
+                var charCode = Convert.ToInt32(character);
                 // Allowed characters are:
                 //      space, numbers, a-z, A-Z, ()*+,-./, :, ;, =, _
-                if ((asciiCharac != 32) && // Allow Space
+                if ((charCode != 32) && // Allow Space
                     // Allow Numbers
-                    (!(asciiCharac >= 48 && asciiCharac <= 57)) &&
+                    (!(charCode >= 48 && charCode <= 57)) &&
                     // Allow Uppercase Letters
-                    (!(asciiCharac >= 65 && asciiCharac <= 90)) &&
+                    (!(charCode >= 65 && charCode <= 90)) &&
                     // Allow Lowercase Letters
-                    (!(asciiCharac >= 97 && asciiCharac <= 122)) &&
+                    (!(charCode >= 97 && charCode <= 122)) &&
                     // Other special allowed characters ()*+,-./ => [40,47]
-                    (!(asciiCharac >= 40 && asciiCharac <= 47)) &&
+                    (!(charCode >= 40 && charCode <= 47)) &&
                     // Other special allowed characters ":" => [[58]]
-                    (!(asciiCharac == 58)) &&
+                    (!(charCode == 58)) &&
                     // Other special allowed characters ";" => [[59]]
-                    (!(asciiCharac == 59)) &&
+                    (!(charCode == 59)) &&
                     // Other special allowed characters "=" => [[61]]
-                    (!(asciiCharac == 61)) &&
+                    (!(charCode == 61)) &&
                     // Other special allowed characters "_" => [[95]]
-                    (!(asciiCharac == 95))
+                    (!(charCode == 95))
                 )
                 {
                     // The message includes the offending character and the whole id, and the
                     // exception stops the whole customer conversion.
                     throw new System.Exception(string.Format(Obbera.Base.Localize.GetText(App.GetResourceManager(),
-                        "CustomerId.InvalidCharacter"), currentCharac, customerId));
+                        "CustomerId.InvalidCharacter"), character, customerId));
                 }
             }
         }
@@ -241,16 +240,15 @@ namespace VelleRex.Model
             var items = new List<object>();
             foreach(T measurement in measurements)
             {
-                IMeasurementType<TChoice> measurementResult = measurement;
-                TChoice[] itemsChoice = measurementResult.ItemsElementName;
-                object[] anotherItems = measurementResult.Items;
+                TChoice[] itemsChoice = measurement.ItemsElementName;
+                object[] measurementItems = measurement.Items;
 
                 for(int i = 0; i < itemsChoice.Length; i++)
                 {
                     //check for repeated value temperature and replace it
                     // merge data based on type and unit instances
                     UnitType unitType = UnitType.UNIT_NONE;
-                    MeasValueType mvt = anotherItems[i] as MeasValueType;
+                    MeasValueType mvt = measurementItems[i] as MeasValueType;
                     if(null != mvt )
                     {
                         unitType = mvt.Unit;
@@ -265,7 +263,7 @@ namespace VelleRex.Model
                     if(-1 == index)
                     {
                         choices.Add(cu);
-                        items.Add(anotherItems[i]);
+                        items.Add(measurementItems[i]);
                     }
                     else //update the values, they're more recents
                     {
@@ -273,7 +271,7 @@ namespace VelleRex.Model
                         // merged with a later [Date, Time, O2 %, CO ppm] gives four items, with
                         // Date, Time and O2 taken from the later one.
                         choices[index] = cu;
-                        items[index] = anotherItems[i];
+                        items[index] = measurementItems[i];
                     }
                 }
             }
@@ -358,7 +356,7 @@ namespace VelleRex.Model
         public GeneralMeasType Adapt(ProtocolData protocolData)
         {
             //Validate overall data - exclude not filled data to avoid unnecessary file size
-            bool validSomething = !float.IsNaN(protocolData.HCTemperature) ||
+            bool anyValueSet = !float.IsNaN(protocolData.HCTemperature) ||
                                     !float.IsNaN(protocolData.SmokeNumber1) ||
                                     !float.IsNaN(protocolData.SmokeNumber2) ||
                                     !float.IsNaN(protocolData.SmokeNumber3) ||
@@ -366,7 +364,7 @@ namespace VelleRex.Model
                                     protocolData.OilDerivateSpecified;
 
             // Returning null when no field is filled means the element is omitted from the file.
-            if (!validSomething)
+            if (!anyValueSet)
             {
                 return null;
             }

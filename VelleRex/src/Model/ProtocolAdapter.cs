@@ -198,10 +198,9 @@ namespace VelleRex.Model
                     ChannelData channelData = ExtractChannel(navigator);
 
                     // remap located id to id from measurement type in header
-                    if (-1 != channelData.Id)
+                    if (IgnoredChannelId != channelData.Id)
                     {
-                        var cymemex_id = GetChannelId((MeasurementType)protocol.Protocol.Type, channelData.Name);
-                        channelData.Id = cymemex_id;
+                        channelData.Id = GetChannelId((MeasurementType)protocol.Protocol.Type, channelData.Name);
                     }
                     // Keys are the number in the element name, e.g. "ChannelInfo4" gives 4. A
                     // later element with the same number replaces the map entry but is still added
@@ -1171,7 +1170,7 @@ namespace VelleRex.Model
         /// enum member exactly, with the same case. A name that parses as a number also succeeds,
         /// with that number as the id.
         /// </summary>
-        protected int GetChannelId(MeasurementType measurementType, string channelId)
+        protected int GetChannelId(MeasurementType measurementType, string channelName)
         {
             int id;
             try
@@ -1182,11 +1181,11 @@ namespace VelleRex.Model
                     case MeasurementType.MeasProgLeakageRate:
                     case MeasurementType.MeasProgMaintest:
                     case MeasurementType.MeasProgPretest:
-                        id = (int)Enum.Parse(typeof(ItemsChoiceType1), channelId);
+                        id = (int)Enum.Parse(typeof(ItemsChoiceType1), channelName);
                         break;
 
                     default:
-                        id = (int)Enum.Parse(typeof(ItemsChoiceType), channelId);
+                        id = (int)Enum.Parse(typeof(ItemsChoiceType), channelName);
                         break;
                 }
             }
@@ -1194,7 +1193,7 @@ namespace VelleRex.Model
             {
                 App.Logger.Info(string.Format(CultureInfo.CurrentCulture, Localize.GetText(
                     App.GetResourceManager(),
-                    "Logger.Protocol.IgnoreInvalidChannel"), channelId));
+                    "Logger.Protocol.IgnoreInvalidChannel"), channelName));
                 id = IgnoredChannelId;
             }
 
