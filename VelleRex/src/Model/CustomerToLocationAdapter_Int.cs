@@ -120,8 +120,7 @@ namespace VelleRex.Model
         {
             // Keeps the start of the string. Example: "ABCDEF" with length 4 gives "ABCD"; shorter
             // input is returned unchanged.
-            string adjusted = input.Substring(0, Math.Min(input.Length, desiredLength));
-            return adjusted;
+            return input.Substring(0, Math.Min(input.Length, desiredLength));
         }
 
         protected abstract string ExtractCustomerId(string originalCustomerId);

@@ -44,7 +44,7 @@ namespace VelleRex.Model
 
             // The returned protocol type decides below whether the Italian-specific header fields
             // are written; MEAS_UNKNOWN also lets them through.
-            ProtocolType GetProtocolType = AdaptersHelper.AdaptMeasurementType(protocolData, elementValues, elementNames);
+            ProtocolType protocolType = AdaptersHelper.AdaptMeasurementType(protocolData, elementValues, elementNames);
 
 
             GeneralMeasurementAdapter gma = new GeneralMeasurementAdapter();
@@ -66,7 +66,7 @@ namespace VelleRex.Model
 
             // Only protocol type 3003 or an unknown measurement type carries these optional
             // fields; each field is written only when it is not an empty string.
-            if (3003 == protocolData.Type || Xml.International.ProtocolType.MEAS_UNKNOWN == GetProtocolType)
+            if ((int)MeasurementType.ItalianMedian == protocolData.Type || Xml.International.ProtocolType.MEAS_UNKNOWN == protocolType)
             {
                 if (protocolData.COLessThan != string.Empty)
                 {

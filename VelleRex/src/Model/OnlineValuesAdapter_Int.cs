@@ -18,7 +18,6 @@ namespace VelleRex.Model
 
         public FireplaceType Adapt(object dontCare)
         {
-            const ushort testgas = 99;
             FireplaceType fireplace = new FireplaceType();
             fireplace.FireplaceNumber = "0";
 

@@ -11,7 +11,7 @@ namespace VelleRex.Model.CommonAdapters_Int
             MeasValueType mvt = new MeasValueType();
             mvt.AverageSpecified = false;
 
-            const float toDelete = 0.0f;
+            const float valueOnError = 0.0f;
             string errorString = string.Empty;
             switch (zivMeasValue.Value.dwError)
             {
@@ -44,10 +44,10 @@ namespace VelleRex.Model.CommonAdapters_Int
                     break;
             }
 
-            mvt.Error = errorString == string.Empty ? 0 : ErrorType.ERR_NOT_VALID;
+            mvt.Error = errorString == string.Empty ? ErrorType.ERR_NONE : ErrorType.ERR_NOT_VALID;
             mvt.ErrorSpecified = true;
             mvt.EvaluationValueSpecified = false;
-            mvt.Value = errorString  == string.Empty ? zivMeasValue.Value.fValue : toDelete;
+            mvt.Value = errorString  == string.Empty ? zivMeasValue.Value.fValue : valueOnError;
 
             mvt.Unit = ProtocolHelper.SafeGetValue<UnitType>(zivMeasValue.Unit);
             return mvt;

@@ -41,15 +41,15 @@ namespace VelleRex.Model.Obbera330_2004
       string fireplaceNumber = fireplace.FireplaceNumber;
       // The two flags are always opposite: the customer part uses true and the fireplace part uses
       // false.
-      bool fireplaceIsMandatory = true;
-      bool locationIsMandatory = !fireplaceIsMandatory;
+      bool padCustomerIdRight = true;
+      bool padFireplaceNumberRight = !padCustomerIdRight;
 
       // The folder stays empty because the combined identifier goes entirely into the location
       // field.
       locDescr.strFolder = string.Empty;
       // The customer ID is fitted to 16 characters and the fireplace number to 4, then both are
       // joined and uppercased with the current culture. The result has at most 20 characters.
-      locDescr.strLocation = (ToLength(customerId, 16, fireplaceIsMandatory) + ToLength(fireplaceNumber, 4, locationIsMandatory)).
+      locDescr.strLocation = (ToLength(customerId, 16, padCustomerIdRight) + ToLength(fireplaceNumber, 4, padFireplaceNumberRight)).
                                                                                            ToUpper(CultureInfo.CurrentCulture);
     }
 

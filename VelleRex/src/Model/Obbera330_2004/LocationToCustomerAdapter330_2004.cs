@@ -17,22 +17,22 @@ namespace VelleRex.Model.Obbera330_2004
     /// <summary>
     /// Gets the customer ID from the given location.
     /// </summary>
-    /// <param name="customer">The LocationDescr struct that comes from DLL operations.</param>
+    /// <param name="location">The LocationDescr struct that comes from DLL operations.</param>
     /// <returns>The customer ID.</returns>
-    protected override string GetCustomerId(LocationDescr customer)
+    protected override string GetCustomerId(LocationDescr location)
     {
       // On this model the customer ID lives in the location field, because the folder is always
       // left empty.
-      return customer.strLocation;
+      return location.strLocation;
     }
 
     /// <summary>
-    /// Gets the fireplace name from the passed LocationDescr customer object.
+    /// Gets the fireplace name from the passed LocationDescr location object.
     /// This implementation does not know about fireplaces, so it returns an empty string
     /// </summary>
-    /// <param name="customer">The LocationDescr struct that comes from DLL operations.</param>
+    /// <param name="location">The LocationDescr struct that comes from DLL operations.</param>
     /// <returns>The fireplace identifier.</returns>
-    protected override string GetFireplaceName(LocationDescr customer)
+    protected override string GetFireplaceName(LocationDescr location)
     {
       // This model stores no separate fireplace, so the name is always empty.
       return string.Empty;

@@ -74,12 +74,12 @@ namespace VelleRex.Model.Obbera330_2010
       try
       {
         // Reading this property goes to the instrument and can throw, so it is inside the try.
-        ZivCoSensorCalData potentialNewSensorCalData = Device.ZivCoSensorCalData;
+        ZivCoSensorCalData sensorCalData = Device.ZivCoSensorCalData;
         // DateTime.MinValue means the instrument holds no calibration date, and no date is
         // reported then.
-        if (DateTime.MinValue != potentialNewSensorCalData.Date)
+        if (DateTime.MinValue != sensorCalData.Date)
         {
-          calibrationDate = FormatHelper.FormattedCustomDate(potentialNewSensorCalData.Date);
+          calibrationDate = FormatHelper.FormattedCustomDate(sensorCalData.Date);
         }
       }
       catch(Exception exc)
@@ -204,11 +204,11 @@ namespace VelleRex.Model.Obbera330_2010
       {
         // This one-element array is reused so that each location is loaded through its own
         // LoadLocations call.
-        LocationDescr[] aux = new LocationDescr[1];
+        LocationDescr[] singleLocation = new LocationDescr[1];
 
         foreach(LocationDescr loc in locations)
         {
-          aux[0] = loc;
+          singleLocation[0] = loc;
           // The fuel is checked before anything is written, so the failing location is never
           // loaded. Locations already sent in earlier iterations stay on the device.
           if (!Device.IsFuelAvailable(loc.usFuelId))
@@ -222,7 +222,7 @@ namespace VelleRex.Model.Obbera330_2010
             throw new NotSupportedException(message);
           }
 
-          Device.LoadLocations(aux);
+          Device.LoadLocations(singleLocation);
           // The UI culture is reset after every device call, so each location and the progress
           // text see the culture captured at entry.
           Thread.CurrentThread.CurrentUICulture = previousCulture;

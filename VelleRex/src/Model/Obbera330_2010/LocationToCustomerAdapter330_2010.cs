@@ -17,25 +17,25 @@ namespace VelleRex.Model.Obbera330_2010
     /// <summary>
     /// Gets the customer ID from the given location.
     /// </summary>
-    /// <param name="customer">The LocationDescr struct that comes from DLL operations.</param>
+    /// <param name="location">The LocationDescr struct that comes from DLL operations.</param>
     /// <returns>The customer ID.</returns>
-    protected override string GetCustomerId(LocationDescr customer)
+    protected override string GetCustomerId(LocationDescr location)
     {
       // On this model the customer ID is stored in the folder field.
-      return customer.strFolder;
+      return location.strFolder;
     }
 
     /// <summary>
-    /// Gets the fireplace name from the passed LocationDescr customer object.
+    /// Gets the fireplace name from the passed LocationDescr location object.
     /// </summary>
     /// <remarks>This instrument model knows about fireplaces, so it returns the fireplace location within that fireplace
     /// </remarks>
-    /// <param name="customer">The LocationDescr struct that comes from DLL operations.</param>
+    /// <param name="location">The LocationDescr struct that comes from DLL operations.</param>
     /// <returns>The fireplace identifier.</returns>
-    protected override string GetFireplaceName(LocationDescr customer)
+    protected override string GetFireplaceName(LocationDescr location)
     {
       // The location field holds the fireplace within the folder.
-      return customer.strLocation;
+      return location.strLocation;
     }
     #endregion
   }
