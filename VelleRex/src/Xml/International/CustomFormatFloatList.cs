@@ -53,9 +53,9 @@ namespace VelleRex.Xml.International
         [XmlIgnore()]
         List<float> values { get; set; } = new List<float>();
 
-        public static explicit operator List<float> (CustomFormatFloatList values)
+        public static explicit operator List<float> (CustomFormatFloatList floatList)
         {
-            return values.values;
+            return floatList.values;
         }
     }
 }

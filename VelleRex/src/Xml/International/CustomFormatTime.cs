@@ -34,9 +34,9 @@ namespace VelleRex.Xml.International
         [XmlIgnore()]
         DateTime time { get; set; }
 
-        public static explicit operator DateTime(CustomFormatTime time)
+        public static explicit operator DateTime(CustomFormatTime formattedTime)
         {
-            return time.time;
+            return formattedTime.time;
         }
     }
 }
