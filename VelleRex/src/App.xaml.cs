@@ -86,9 +86,9 @@ namespace VelleRex
             // Both flags are required: ReportProgress throws without the first, CancelAsync
             // without the second.
             backgroundWorker = new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
-            backgroundWorker.DoWork += new DoWorkEventHandler(backgroundWorker1_DoWork);
-            backgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(backgroundWorker1_RunWorkerCompleted);
-            backgroundWorker.ProgressChanged += new ProgressChangedEventHandler(backgroundWorker1_ProgressChanged);
+            backgroundWorker.DoWork += new DoWorkEventHandler(backgroundWorker_DoWork);
+            backgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(backgroundWorker_RunWorkerCompleted);
+            backgroundWorker.ProgressChanged += new ProgressChangedEventHandler(backgroundWorker_ProgressChanged);
         }
 
         protected void Clean()
@@ -127,7 +127,7 @@ namespace VelleRex
                 backgroundWorker.ReportProgress(percent, message);
         }
 
-        private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
+        private void backgroundWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             // DoWork runs on a pool thread; copying the culture keeps command resource lookups in
             // the same language as the window.
@@ -137,7 +137,7 @@ namespace VelleRex
 
         //Thread is intended to be cancellable at any point during execution by the user, 
         //and therefore is run in a background thread.
-        private void backgroundWorker1_ProgressChanged(object sender, ProgressChangedEventArgs e)
+        private void backgroundWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
             // ProgressChanged is raised on the thread that started the worker, so the window can
             // be updated directly.
@@ -148,7 +148,7 @@ namespace VelleRex
             }
         }
 
-        private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        private void backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             MainWindow mainWindow = Current.MainWindow as MainWindow;
 
@@ -171,8 +171,7 @@ namespace VelleRex
                     errorType == typeof(UnauthorizedAccessException) || errorType == typeof(IOException) || errorType == typeof(PathTooLongException) || 
                     errorType == typeof(System.Security.SecurityException))
                 {
-                    string message = e.Error.Message;
-                    MessageBox.Show(message, localizeHelper.localize["Header.Exception.Text"], MessageBoxButton.OK, MessageBoxImage.Error);
+                    MessageBox.Show(e.Error.Message, localizeHelper.localize["Header.Exception.Text"], MessageBoxButton.OK, MessageBoxImage.Error);
                 }
                 else
                 {
@@ -222,14 +221,14 @@ namespace VelleRex
             // With the default negative CountDirection the newest backup is .1; with a positive
             // one .MaxSizeRollBackups is taken. Example: File "driver.log", MaxSizeRollBackups 5,
             // CountDirection 1 reads driver.log.5.
-            int numberOfFilesToCopy = (appender.CountDirection > 0) ? appender.MaxSizeRollBackups : 1;
+            int backupNumber = (appender.CountDirection > 0) ? appender.MaxSizeRollBackups : 1;
 
             //determine log directory from logfilename
             string szPath = Path.GetTempPath() ?? AppDomain.CurrentDomain.BaseDirectory;
             // Path.Combine returns the second part unchanged when it is rooted, so an absolute
             // appender path ignores the temp directory.
             string logFilename = Path.Combine(szPath, appender.File);
-            string backupLogFilename = Path.Combine(szPath, logFilename + "." + numberOfFilesToCopy);
+            string backupLogFilename = Path.Combine(szPath, logFilename + "." + backupNumber);
 
             // Extended LogFile
             using (var dest = File.Create(szExtendedLogFile))

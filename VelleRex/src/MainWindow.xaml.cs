@@ -30,7 +30,7 @@ namespace VelleRex
                 this.Show();
 
             progressBar.Value = percent;
-            label1.Content = message;
+            statusLabel.Content = message;
 
             // Only exactly 100 requests closing.
             if (100d == percent)

@@ -54,9 +54,9 @@ namespace VelleRex.Utils
             return Read(new List<ISettingsValidator>());
         }
 
-        public ISettings Read(ISettingsValidator validators)
+        public ISettings Read(ISettingsValidator validator)
         {
-            return Read(new List<ISettingsValidator> { validators });
+            return Read(new List<ISettingsValidator> { validator });
         }
 
         public ISettings Read(List<ISettingsValidator> validators)

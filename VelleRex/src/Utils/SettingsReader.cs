@@ -28,7 +28,7 @@ namespace VelleRex.Utils
         /// <summary>
         /// Overloads take one or several validators, each checking the whole ISettings.
         /// </summary>
-        ISettings Read(ISettingsValidator validators);
+        ISettings Read(ISettingsValidator validator);
 
         ISettings Read(List<ISettingsValidator> validators);
     }

@@ -38,18 +38,18 @@ namespace VelleRex.Utils
 
         public void Validate(string xmlFilePath)
         {
-            string path = Assembly.GetExecutingAssembly().CodeBase;
+            string codeBase = Assembly.GetExecutingAssembly().CodeBase;
             // CodeBase is a file URI and UriBuilder.Path keeps escapes, so %20 in a folder name
             // becomes a space only after unescaping.
-            var uri = new UriBuilder(path);
-            string directory = Uri.UnescapeDataString(uri.Path);
+            var uri = new UriBuilder(codeBase);
+            string assemblyPath = Uri.UnescapeDataString(uri.Path);
             // The schema is expected next to the executing assembly, under the file name from
             // Settings.ZIVDriverSchemaXML.
-            string xmlSchemaPath = Path.Combine(Path.GetDirectoryName(directory) ?? string.Empty, Settings.Default.ZIVDriverSchemaXML);
+            string xmlSchemaPath = Path.Combine(Path.GetDirectoryName(assemblyPath) ?? string.Empty, Settings.Default.ZIVDriverSchemaXML);
             Validate(xmlFilePath, xmlSchemaPath);
         }
  
-        public void Validate(string xmlFilePath, string xmlSchema)
+        public void Validate(string xmlFilePath, string xmlSchemaPath)
         {
             // The field is shared across calls, so an earlier error must be cleared first.
             if (validationException != null)
@@ -70,7 +70,7 @@ namespace VelleRex.Utils
                 XmlReaderSettings settings = new XmlReaderSettings();
                 // A missing or invalid schema file throws here and is rethrown like a document
                 // error.
-                settings.Schemas.Add(null, xmlSchema);
+                settings.Schemas.Add(null, xmlSchemaPath);
                 settings.ValidationType = ValidationType.Schema;
                 // With a handler attached, schema violations go to it instead of being thrown;
                 // parse errors still throw.
